@@ -369,7 +369,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     // searchParameter. Otherwise they are passed as top-level keys.
                     if (_INTERFACE.PARAMS_FORMAT == (short)INTERFACE.FormatEnum.对象)
                     {
-                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + " searchParameter: " + _PropsDeclaration);
+                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + " searchParameter: { " + _PropsDeclaration + " }");
                     }
                     else
                     {
@@ -403,7 +403,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                              _INTERFACE.INTERFACE_ROUTE.Split('/')[2].ToLower() + "({");
                     if (_INTERFACE.PARAMS_FORMAT == (short)INTERFACE.FormatEnum.对象)
                     {
-                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + "searchParameter: " + _PropsDeclaration);
+                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + "searchParameter: { " + _PropsDeclaration + " }");
                     }
                     else
                     {
@@ -443,7 +443,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                             _INTERFACE.INTERFACE_ROUTE.Split('/')[2].ToLower() + "({");
                     if (_INTERFACE.PARAMS_FORMAT == (short)INTERFACE.FormatEnum.对象)
                     {
-                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + "searchParameter: " + _PropsDeclaration);
+                        _Chart.AppendLine(CommonHelper.GetTabChar(2) + "searchParameter: { " + _PropsDeclaration + " }");
                     }
                     else
                     {
