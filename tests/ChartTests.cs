@@ -16,19 +16,23 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// CHART's jobs against the database of the CHART_DB setting; each test starts from empty tables.
+    /// CHART's jobs against the database of the CHART_DB setting; each test starts from empty tables
+    /// and leaves them empty.
     /// </summary>
     public sealed class ChartTests : IDisposable
     {
+        private const string ClearTables = "DELETE FROM PLATFORM_FRAMEWORK.T_CHART; DELETE FROM PLATFORM_FRAMEWORK.T_CHARTCONFIG; DELETE FROM PLATFORM_FRAMEWORK.T_INTERFACE";
+
         private readonly Transaction transaction = new Transaction();
 
         public ChartTests()
         {
-            Sql("DELETE FROM PLATFORM_FRAMEWORK.T_CHART; DELETE FROM PLATFORM_FRAMEWORK.T_CHARTCONFIG; DELETE FROM PLATFORM_FRAMEWORK.T_INTERFACE");
+            Sql(ClearTables);
         }
 
         public void Dispose()
         {
+            Sql(ClearTables);
             transaction.Dispose();
         }
 
