@@ -11,8 +11,6 @@ using System.Text;
 using System.Web.UI.WebControls;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Tests
 {
     /// <summary>
@@ -203,7 +201,7 @@ namespace Tests
             CHART.GetChartCode(transaction, code, type, "统计", settings);
             var text = code.ToString();
             Assert.Contains("import { getyeardata } from '../service';", text);
-            Assert.Contains("type ParamsProps = {\r\n\tyear?: number, // 年份\r\n}".Replace("\r\n", Environment.NewLine), text);
+            Assert.Contains(string.Join(Environment.NewLine, "type ParamsProps = {", "\tyear?: number, // 年份", "}"), text);
             Assert.Contains("const " + component + " = ({ year }: ParamsProps) => {", text);
             Assert.Contains("await getyeardata({" + Environment.NewLine, text);
             Assert.Contains("searchParameter: { Year: year }" + Environment.NewLine, text);
