@@ -418,10 +418,10 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     GetChartAttribute(_Chart, 2, -1, _ChartSettingModel.ChartConfigList);
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "interactions: [");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "{");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "lable: 'element-selected',");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "type: 'element-selected',");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "},");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "{");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "lable: 'element-active',");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "type: 'element-active',");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "},");
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "],");
                     _Chart.AppendLine(CommonHelper.GetTabChar(1) + "};");
@@ -463,7 +463,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     _Chart.AppendLine(CommonHelper.GetTabChar(4) + "geometry: 'column',");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "},");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "{");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "lable: 'line',");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(4) + "geometry: 'line',");
                     _Chart.AppendLine(CommonHelper.GetTabChar(4) + "lineStyle: {");
                     _Chart.AppendLine(CommonHelper.GetTabChar(5) + "lineWidth: 2,");
                     _Chart.AppendLine(CommonHelper.GetTabChar(4) + "}");
