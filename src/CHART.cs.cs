@@ -536,7 +536,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                             foreach (var _SubValue in _yFieldChartConfigModel.CHARTCONFIG_SUBVALUE.Trim('[').Trim(']').Split(
                                 new char[] { ',' }))
                             {
-                                _Chart.AppendLine(CommonHelper.GetTabChar(TabCharIndex + 1) + _SubValue.Trim('\'').Trim() + ": {");
+                                _Chart.AppendLine(CommonHelper.GetTabChar(TabCharIndex + 1) + _SubValue.Trim().Trim('\'') + ": {");
                                 // CurCount is passed down so that an alias entry inside this block
                                 // picks its matching element from its own comma-separated
                                 // sub-value. The first yField name takes alias index 0, the second

@@ -235,7 +235,7 @@ namespace Tests
             {
                 Config(1, -1, "height", "300"),
                 Config(2, -1, "xField", "'year'", "X轴"),
-                Config(3, -1, "yField", "['value','count']", "Y轴"),
+                Config(3, -1, "yField", "['value', 'count']", "Y轴"),
                 Config(4, -1, "label", null, "标签"),
                 Config(5, 4, "position", "'middle'", "位置"),
                 Config(6, -1, "meta", null, "元数据"),
@@ -246,7 +246,7 @@ namespace Tests
             CHART.GetChartAttribute(code, 1, -1, configs);
             Assert.Equal(string.Join(Environment.NewLine,
                 "\txField: 'year', // X轴",
-                "\tyField: ['value','count'], // Y轴",
+                "\tyField: ['value', 'count'], // Y轴",
                 "\tlabel: {",
                 "\t\tposition: 'middle', // 位置",
                 "\t}, // 标签",
