@@ -56,8 +56,8 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
         public List<CHART> FillCollection(string whereSQLString, Dictionary<string, object> Parameters = null)
         {
             List<CHART> list = new List<CHART>();
-            System.Data.DataTable dataset = this.FillDataTable(whereSQLString, Parameters);
-            foreach (System.Data.DataRow row in dataset.Rows)
+            System.Data.DataTable dataTable = this.FillDataTable(whereSQLString, Parameters);
+            foreach (System.Data.DataRow row in dataTable.Rows)
             {
                 // Each row is wrapped in its own CHART that shares this instance as its outer
                 // model. The instance is disposed as soon as it is added, but the list still keeps
@@ -104,14 +104,14 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                 // ancestor.
                 if (item["CHART_ID"].ToString() != disableValue)
                 {
-                    ListItemEx _ite = new ListItemEx();
-                    _ite.Text = item["CHART_NAME"].ToString();
-                    _ite.Value = item["CHART_ID"].ToString();
-                    _ite.Level = Level;
-                    listItems.Add(_ite);
+                    ListItemEx listItem = new ListItemEx();
+                    listItem.Text = item["CHART_NAME"].ToString();
+                    listItem.Value = item["CHART_ID"].ToString();
+                    listItem.Level = Level;
+                    listItems.Add(listItem);
                     // The same table is passed down so the database is queried only once per
                     // binding, whatever the depth of the tree.
-                    this.BindingDropdownlist(listItems, _ite.Value, disableValue, Level + 1, ChartType, ChartState, dtChart);
+                    this.BindingDropdownlist(listItems, listItem.Value, disableValue, Level + 1, ChartType, ChartState, dtChart);
                 }
 
             }
