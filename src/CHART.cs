@@ -271,7 +271,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
         {
             // The default body height is 230. A top-level "height" config entry replaces it, and a
             // "width" entry is appended after it.
-            string _PropsValue = "", _PropsDeclaration = "", ChartConfigHeight = "height: 230";
+            string _PropsValue = "", _PropsDeclaration = "", ChartConfigSize = "height: 230";
             _Chart.AppendLine("import numeral from \"numeral\";");
             _Chart.AppendLine("import useRequest from \"@ahooksjs/use-request\";");
             _Chart.AppendLine("import { Card } from 'antd';");
@@ -352,11 +352,11 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                 // non-blank value.
                 if (_ChartSettingModel.ChartConfigList.Exists(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "height" && !string.IsNullOrWhiteSpace(o.CHARTCONFIG_SUBVALUE)))
                 {
-                    ChartConfigHeight = "height: " + _ChartSettingModel.ChartConfigList.Find(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "height").CHARTCONFIG_SUBVALUE;
+                    ChartConfigSize = "height: " + _ChartSettingModel.ChartConfigList.Find(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "height").CHARTCONFIG_SUBVALUE;
                 }
                 if (_ChartSettingModel.ChartConfigList.Exists(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "width" && !string.IsNullOrWhiteSpace(o.CHARTCONFIG_SUBVALUE)))
                 {
-                    ChartConfigHeight += ", width:" + _ChartSettingModel.ChartConfigList.Find(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "width").CHARTCONFIG_SUBVALUE;
+                    ChartConfigSize += ", width:" + _ChartSettingModel.ChartConfigList.Find(o => o.CHARTCONFIG_PID == -1 && o.CHARTCONFIG_VALUE == "width").CHARTCONFIG_SUBVALUE;
                 }
             }
             switch (ChartType)
@@ -389,7 +389,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "<Card");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "title=\"" + ChartTitle + "\"");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bordered={false}");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ " + ChartConfigHeight + " }}>");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ " + ChartConfigSize + " }}>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "<Column {...config} />");
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "</Card>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(1) + ");");
@@ -429,7 +429,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "<Card");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "title=\"" + ChartTitle + "\"");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bordered={false}");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ padding: 0, paddingLeft: 20, " + ChartConfigHeight + " }}>");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ padding: 0, paddingLeft: 20, " + ChartConfigSize + " }}>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "<Pie {...config} />");
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "</Card>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(1) + ");");
@@ -474,7 +474,7 @@ namespace SuperMap.RealEstate.FrameWork.Platform.Business
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "<Card");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "title=\"" + ChartTitle + "\"");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bordered={false}");
-                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ " + ChartConfigHeight + " }}>");
+                    _Chart.AppendLine(CommonHelper.GetTabChar(3) + "bodyStyle={{ " + ChartConfigSize + " }}>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(3) + "<DualAxes {...config} />");
                     _Chart.AppendLine(CommonHelper.GetTabChar(2) + "</Card>");
                     _Chart.AppendLine(CommonHelper.GetTabChar(1) + ");");
